@@ -1,3 +1,4 @@
+// 启动程序：代替客户端主程序（不在本项目内）显示登陆窗口与等待窗口，不做登陆。
 using System;
 using Solredex.CC.LoginModel;
 using Solredex.CC.LoginWindow;
@@ -5,7 +6,7 @@ using Solredex.CC.LoginWindow;
 namespace Solredex.CC.LoginApp
 {
     /// <summary>
-    /// 启动登陆窗口，代替客户端主程序显示登陆及等待窗口
+    /// 登陆窗口启动程序
     /// </summary>
     public static class Program
     {
