@@ -39,12 +39,11 @@ namespace Solredex.CC.LoginService
         /// </summary>
         public void CreateTable()
         {
-            StringBuilder strSql = new StringBuilder();
-            strSql.Append("create table LoginRecord(");
-            strSql.Append("ID integer primary key autoincrement,UserName text,AvatarImageUrl text,");
-            strSql.Append("UserAccount text,PassWord text,Isrp integer,LoginStatus integer)");
+            string strSql = "create table LoginRecord("
+                + "ID integer primary key autoincrement,UserName text,AvatarImageUrl text,"
+                + "UserAccount text,PassWord text,Isrp integer,LoginStatus integer)";
             using (SqliteConnection connection = new SqliteConnection(this.connectionString))
-            using (SqliteCommand cmd = new SqliteCommand(strSql.ToString(), connection))
+            using (SqliteCommand cmd = new SqliteCommand(strSql, connection))
             {
                 connection.Open();
                 cmd.ExecuteNonQuery();
