@@ -247,7 +247,7 @@ namespace Solredex.CC.LoginWindow
             else
             {
                 this.passwordBox.Password = "";
-                LoginStatusShow(1);
+                LoginStatusShow((int)ActiveStatus.OnLine);
                 this.ckBox_RememberPassWord.IsChecked = false;
             }
         }
