@@ -211,7 +211,7 @@ namespace Solredex.CC.LoginWindow
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void TextBlock_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void txtblock_ForgetPassWord_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Process.Start("http://203.0.113.10/Register/RetrievePassword");
         }
@@ -221,7 +221,7 @@ namespace Solredex.CC.LoginWindow
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void TextBlock_MouseLeftButtonUp_1(object sender, MouseButtonEventArgs e)
+        private void txtblock_RegAcc_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Process.Start("http://203.0.113.10/Register");
         }
